@@ -1,0 +1,79 @@
+using System.ComponentModel;
+using DevExpress.Accessibility;
+using DevExpress.XtraEditors;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Repository;
+
+namespace LORRIVEX.Utils.ConfigManager2
+{
+	public class DecimalRangeEdit : DevExpress.XtraEditors.CalcEdit
+    {
+        public decimal MinValue { get; set; }
+        public decimal MaxValue { get; set; }
+
+        public DecimalRangeEdit()
+        {
+            
+            InitializeComponent();
+            MinValue = decimal.MinValue;
+            MaxValue = decimal.MaxValue;
+            this.Validating += new System.ComponentModel.CancelEventHandler(DecimalRangeValidation);
+
+        }
+
+        void DecimalRangeValidation(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            TextEdit sdr = sender as TextEdit;
+            bool isOutOfRange = false;
+            if (sdr != null)
+            {
+                decimal value;
+                bool IsValueConverted = decimal.TryParse(sdr.Text, out value);
+                if (IsValueConverted)
+                {
+                    if (value < MinValue)
+                    {
+                        isOutOfRange = true;
+                        sdr.ErrorText = "The value is smaller than the Minimum Value";
+                    }
+                             
+                    if (value > MaxValue && !isOutOfRange)
+                    {
+                        isOutOfRange = true;
+                        sdr.ErrorText = "The value is bigger than the Maximum Value";
+                    }
+                             
+                }
+                else
+                {
+                    e.Cancel = true;
+                }
+            }
+            e.Cancel = isOutOfRange;
+            
+        }
+
+        #region Dispose
+        protected override void Dispose(bool disposing)
+        {
+            if(disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        #endregion
+
+        #region Component Designer generated code
+
+        private System.ComponentModel.IContainer components = null;
+
+        // Required method for Designer support - do not modify 
+        private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
+        }
+        #endregion
+    }
+}
