@@ -379,7 +379,7 @@ namespace LORRIVEX.Utils.ConfigManager2
 
         public string GetHelpText(CustomHelpTextEventArgs eventArgs)
         {
-            eventArgs.HelpTextLanguage = new CultureInfo(_currentLanguage+"");
+            eventArgs.HelpTextLanguage = CurrentLanguage ?? new CultureInfo(_currentLanguage+"");
             OnCustomHelpText(eventArgs);
 
             return eventArgs.HelpText;

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
-using LORRIVEX.Utils.ConfigurationManager.Default;
-using LORRIVEX.Utils.ConfigurationManager.Device.Device;
 
 namespace LORRIVEX.Utils.ConfigManager2
 {
