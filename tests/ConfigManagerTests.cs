@@ -152,27 +152,30 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         }
 
         [Fact]
-        public void CheckedExportKeepsCheckedFieldsWithTheirGroups()
+        public void CheckedExportKeepsCheckedFieldsAndFieldsOfCheckedGroups()
         {
             var manager = new ConfigManager2(Json);
             manager.RootNode.GroupNodes[0].FieldNodes[1].Checked = true;
+            manager.RootNode.GroupNodes[1].Checked = true;
 
             ConfigurationGroupInfo exported = new ConfigManager2(manager.CheckedNodesConfigurationXml).RootNode;
-            ConfigurationGroupInfo radio = Assert.Single(exported.GroupNodes);
-            Assert.Equal("Radio", radio.ElementName);
-            Assert.Equal("Band", Assert.Single(radio.FieldNodes).ElementName);
+            Assert.Equal(2, exported.GroupNodes.Count);
+            Assert.Equal("Band", Assert.Single(exported.GroupNodes[0].FieldNodes).ElementName);
+            Assert.Equal("Serial", Assert.Single(exported.GroupNodes[1].FieldNodes).ElementName);
 
-            var parameter = Assert.Single(manager.G7CheckedConfigurationParameters);
-            Assert.Equal(new byte[] { 1, 0 }, parameter.Gid);
-            Assert.Equal(3u, parameter.Uid);
-            Assert.Equal("868", parameter.Value);
+            var parameters = manager.G7CheckedConfigurationParameters;
+            Assert.Equal(2, parameters.Count);
+            Assert.Equal(new byte[] { 1, 0 }, parameters[0].Gid);
+            Assert.Equal(3u, parameters[0].Uid);
+            Assert.Equal("868", parameters[0].Value);
+            Assert.Equal(new byte[] { 2, 0 }, parameters[1].Gid);
         }
 
         [Fact]
-        public void CheckedGroupWithoutCheckedFieldsExportsNothing()
+        public void CheckedGroupWithoutFieldsExportsNothing()
         {
             var manager = new ConfigManager2(Json);
-            manager.RootNode.GroupNodes[1].Checked = true;
+            manager.RootNode.Checked = true;
             Assert.Equal(string.Empty, manager.CheckedNodesConfigurationXml);
             Assert.Empty(manager.G7CheckedConfigurationParameters);
         }

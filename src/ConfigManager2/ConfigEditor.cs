@@ -413,13 +413,13 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 		}
 
 		public void CheckAllNodes( bool value ) {
-			foreach( TreeListNode node in treeList.Nodes ) {
+			treeList.NodesIterator.DoOperation( (node) => {
 				node.Checked = value;
 				ConfigurationBase n = node.Tag as ConfigurationBase;
 				if( n != null ) {
 					n.Checked = value;
 				}
-			}
+			} );
 		}
 
 		public void ResetModifiedFlag() {
@@ -558,7 +558,7 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 
 					// If our culture was not found, at least return the first choice
 					if( (!dataRetrieved) && (text.Substring(0, 1) == "[") && (text.Substring(3, 1) == "]") ) {
-						result = text.Substring(4);
+						result = text.Substring(4).Split(';')[0];
 					}
 				}
 			} catch( Exception ex ) {

@@ -167,7 +167,8 @@ namespace LORRIVEX.Utils.ConfigManager2
         }
 
         /// <summary>
-        /// Keeps the checked fields, and the groups that are checked or hold something kept.
+        /// Keeps the checked fields, every field of a checked group (the editor's tree checks
+        /// groups), and the groups that are checked or hold something kept.
         /// With recursive false only this group's own fields are looked at. Returns null when
         /// nothing is kept.
         /// </summary>
@@ -187,7 +188,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                     }
                 }
             }
-            foreach (ConfigurationItemInfo field in FieldNodes.Where(x => x.Checked))
+            foreach (ConfigurationItemInfo field in FieldNodes.Where(x => x.Checked || Checked))
             {
                 element.AppendChild(field.ToXml(document));
                 keep = true;
@@ -196,7 +197,7 @@ namespace LORRIVEX.Utils.ConfigManager2
         }
 
         /// <summary>
-        /// One parameter per checked field of this group and, with recursive, of every group
+        /// One parameter per checked field, or field of a checked group, of this group and, with recursive, of every group
         /// below it.
         /// </summary>
         public List<ConfigurationParameter> ToCheckedConfigurationParametersOnly(bool recursive)
@@ -209,7 +210,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                     result.AddRange(group.ToCheckedConfigurationParametersOnly(true));
                 }
             }
-            result.AddRange(FieldNodes.Where(x => x.Checked).Select(x => new ConfigurationParameter() { Gid = x.Gid, Uid = x.Uid, Value = x.Value }));
+            result.AddRange(FieldNodes.Where(x => x.Checked || Checked).Select(x => new ConfigurationParameter() { Gid = x.Gid, Uid = x.Uid, Value = x.Value }));
             return result;
         }
 

@@ -352,6 +352,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                 case DataTypes.HEXTEXT:
                 case DataTypes.TEXT:
                 case DataTypes.PASSWORD:
+                case DataTypes.HEX_STR_PASSWORD:
                     baseDataType = DataTypes.UINTEGER;
                     break;
                 case DataTypes.BOOLEAN:
@@ -571,6 +572,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                 case DataTypes.SECS_SINCE:
                 case DataTypes.DECIMAL:
                 case DataTypes.PASSWORD:
+                case DataTypes.HEX_STR_PASSWORD:
                 case DataTypes.INTEGER:
                 case DataTypes.TIME:
                 case DataTypes.DATETIME:

@@ -2,10 +2,7 @@
 // used by src/ConfigManager2, written from its callers. A repository item holds an editor's settings; every editor
 // made from it (its own, or one from CreateEditor) shares the item as its Properties and follows its changes.
 using System;
-using System.Collections;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.Utils;

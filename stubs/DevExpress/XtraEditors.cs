@@ -182,6 +182,12 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
+        // Mono's Control.OnEnabledChanged calls the virtual Refresh(), which ConfigEditor overrides to rebuild its
+        // tree: a dialog that disables the owning form would lose the tree's focus. A parent's change only repaints.
+        protected override void OnParentEnabledChanged(EventArgs e)
+        {
+            Invalidate(true);
+        }
     }
 
     public class SimpleButton : Button
@@ -199,6 +205,16 @@ namespace DevExpress.XtraEditors
         {
             get { return Appearance.HasFont ? Appearance.Font : base.Font; }
             set { base.Font = value; }
+        }
+
+        // Wrapped text, including a last line that is cut off at the bottom (a plain Label drops such a line).
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            using (var brush = new SolidBrush(Enabled ? ForeColor : SystemColors.GrayText))
+            {
+                e.Graphics.DrawString(Text, Font, brush, new RectangleF(Padding.Left, Padding.Top,
+                    ClientSize.Width - Padding.Horizontal, ClientSize.Height - Padding.Vertical));
+            }
         }
     }
 

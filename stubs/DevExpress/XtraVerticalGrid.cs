@@ -161,10 +161,11 @@ namespace DevExpress.XtraVerticalGrid
             EndUpdate();
         }
 
-        // Commits the value the user changed in an editor that is still open.
+        // Commits the value the user changed in an editor that is still open, unless the editor's validation
+        // refuses it.
         public void CloseEditor()
         {
-            if (_pendingRow != null)
+            if (_pendingRow != null && (!(_pendingRow.Editor is BaseEdit edit) || edit.DoValidate()))
                 Commit(_pendingRow);
         }
 
@@ -202,11 +203,14 @@ namespace DevExpress.XtraVerticalGrid
                 row.Header.Font = row == _focusedRow ? _boldFont : Font;
                 row.Editor = CreateEditor(row);
                 row.Editor.Dock = DockStyle.Fill;
-                row.Editor.Margin = new Padding(0, 0, 0, 1);
+                // The editor's cell keeps room on its right for an error icon placed beside the editor.
+                Panel cell = new Panel { Dock = DockStyle.Fill, Margin = new Padding(0, 0, 0, 1), Padding = new Padding(0, 0, 18, 0) };
+                cell.Controls.Add(row.Editor);
                 ForwardMouse(row.Header);
+                ForwardMouse(cell);
                 ForwardMouse(row.Editor);
                 _table.Controls.Add(row.Header, 0, line);
-                _table.Controls.Add(row.Editor, 1, line++);
+                _table.Controls.Add(cell, 1, line++);
                 Decorate(row);
             }
             // The last line takes up the rest of the height.
@@ -272,7 +276,9 @@ namespace DevExpress.XtraVerticalGrid
         // the row's editor; a right click raises PopupMenuShowing and shows the menu's items.
         private void Forward(Control control, MouseEventArgs e, bool doubleClick)
         {
-            Point point = control == _table ? e.Location : new Point(control.Left + e.X, control.Top + e.Y);
+            Point point = e.Location;
+            for (Control part = control; part != _table; part = part.Parent)
+                point.Offset(part.Location);
             MouseEventArgs args = new MouseEventArgs(e.Button, e.Clicks, point.X, point.Y, e.Delta);
             if (doubleClick)
             {
