@@ -46,19 +46,23 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         }
 
         [Fact]
-        public void TamperedFileIsRefusedUntilSignedAgain()
+        public void TamperedFileIsRefusedAndOtherAssembliesMayNotSign()
         {
             FileInfo file = TempFile();
             var manager = new ConfigManager2(file, true);
             manager.AddItem(manager.RootNode, new ConfigurationItemInfo { ElementName = "Port", Uid = 1, DataType = DataTypes.UINTEGER, Value = "8080" });
             Assert.True(manager.SaveSignedFile());
-            string tampered = File.ReadAllText(file.FullName).Replace("VALUE=\"8080\"", "VALUE=\"9090\"");
-            File.WriteAllText(file.FullName, tampered);
+            string signed = File.ReadAllText(file.FullName);
+            Assert.Equal("8080", new ConfigManager2(file).GetProperty("configuration/Port", null));
+            Assert.False(ConfigManager2.CheckConfigurationFileSignature(signed));
+            Assert.Throws<ArgumentException>(() => ConfigManager2.GenerateKey(signed));
 
-            Assert.False(ConfigManager2.CheckConfigurationFileSignature(tampered));
+            string tampered = signed.Replace("VALUE=\"8080\"", "VALUE=\"9090\"");
+            File.WriteAllText(file.FullName, tampered);
             Assert.Throws<InvalidSignatureException>(() => new ConfigManager2(file));
-            Assert.True(ConfigManager2.SelfSignConfigurationFile(file));
-            Assert.Equal("9090", new ConfigManager2(file).GetProperty("configuration/Port", null));
+            Assert.False(ConfigManager2.SelfSignConfigurationFile(file));
+            Assert.Equal(tampered, File.ReadAllText(file.FullName));
+            Assert.Throws<InvalidSignatureException>(() => new ConfigManager2(file));
             file.Delete();
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for the G7 device library's encryption helpers (not served by any registry), written from
-// ConfigManager2's calls: a caller check against a list of allowed assemblies, and a deterministic AES
-// encryption of a text with a key derived from a password.
+// ConfigManager2's calls: a check that the caller of a guarded method belongs to an allowed assembly, and a
+// deterministic AES encryption of a text with a key derived from a password.
 using System;
+using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -13,11 +14,12 @@ namespace LORRIVEX.Comms.Devices.G7.Helpers
     {
         private static readonly string[] AllowedAssemblies = { "LORRIVEX.Utils.ConfigurationManager" };
 
-        /// <summary>True only when the method calling this one belongs to an allowed assembly.</summary>
+        /// <summary>True only when the method that called the guarded method (the one calling this) belongs to an allowed assembly.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckCaller()
         {
-            return Array.IndexOf(AllowedAssemblies, Assembly.GetCallingAssembly().GetName().Name) >= 0;
+            MethodBase caller = new StackFrame(2, false).GetMethod();
+            return caller != null && Array.IndexOf(AllowedAssemblies, caller.Module.Assembly.GetName().Name) >= 0;
         }
 
         /// <summary>AES-CBC with key and IV derived from the password; the same input and password give the same text.</summary>
