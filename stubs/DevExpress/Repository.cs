@@ -13,7 +13,6 @@ namespace DevExpress.XtraEditors.Mask
 {
     public enum MaskType
     {
-        None,
         DateTime,
         RegEx
     }
@@ -93,11 +92,6 @@ namespace DevExpress.XtraEditors.Repository
             get { return _useSystemPasswordChar; }
             set { _useSystemPasswordChar = value; OnChanged(); }
         }
-
-        public override BaseEdit CreateEditor()
-        {
-            return new TextEdit().Attach(this);
-        }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
@@ -116,17 +110,10 @@ namespace DevExpress.XtraEditors.Repository
             get { return _scrollBars; }
             set { _scrollBars = value; OnChanged(); }
         }
-
-        public override BaseEdit CreateEditor()
-        {
-            return new MemoEdit().Attach(this);
-        }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        private TextEditStyles _textEditStyle;
-
         public RepositoryItemButtonEdit()
         {
             Buttons = new EditorItemCollection<EditorButton>(OnChanged);
@@ -136,11 +123,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public EditorItemCollection<EditorButton> Buttons { get; }
 
-        public TextEditStyles TextEditStyle
-        {
-            get { return _textEditStyle; }
-            set { _textEditStyle = value; OnChanged(); }
-        }
+        public TextEditStyles TextEditStyle { get; set; }
 
         internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e)
         {
@@ -222,21 +205,11 @@ namespace DevExpress.XtraEditors.Repository
     // A fixed list of choices; the editor's value is the chosen item's Value.
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
-        public RepositoryItemImageComboBox()
-        {
-            TextEditStyle = TextEditStyles.DisableTextEditor;
-        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        private bool _allowGrayed;
-
-        public bool AllowGrayed
-        {
-            get { return _allowGrayed; }
-            set { _allowGrayed = value; OnChanged(); }
-        }
+        public bool AllowGrayed { get; set; }
 
         public override BaseEdit CreateEditor()
         {

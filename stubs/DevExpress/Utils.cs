@@ -29,24 +29,19 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean
     {
-        Default,
         True,
         False
     }
 
     public enum HorzAlignment
     {
-        Default,
         Near,
-        Center,
         Far
     }
 
     public enum WordWrap
     {
-        Default,
-        Wrap,
-        NoWrap
+        Wrap
     }
 
     public enum FormatType
@@ -58,10 +53,7 @@ namespace DevExpress.Utils
     {
         public KeyShortcut(Keys key)
         {
-            Key = key;
         }
-
-        public Keys Key { get; }
     }
 
     // The format settings object of a repository item (its EditFormat).

@@ -25,11 +25,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class BaseContainerValidateEditorEventArgs : EventArgs
     {
-        public BaseContainerValidateEditorEventArgs(object value)
-        {
-            Value = value;
-        }
-
         public object Value { get; set; }
         public bool Valid { get; set; } = true;
         public string ErrorText { get; set; }
@@ -53,12 +48,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
-        {
-            Button = button;
-        }
-
-        public EditorButton Button { get; }
     }
 
     public class EditorButton
@@ -76,18 +65,10 @@ namespace DevExpress.XtraEditors.Controls
             ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance, string toolTip,
             object tag, object superTip, bool enableImageTransparency) : this(kind)
         {
-            Caption = caption;
-            Width = width;
-            Enabled = enabled;
-            Visible = visible;
             Image = image;
         }
 
         public ButtonPredefines Kind { get; set; }
-        public string Caption { get; set; }
-        public int Width { get; set; } = -1;
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
         public Image Image { get; set; }
     }
 
@@ -131,18 +112,6 @@ namespace DevExpress.XtraEditors.Controls
             _changed();
         }
 
-        protected override void SetItem(int index, T item)
-        {
-            base.SetItem(index, item);
-            _changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            _changed();
-        }
-
         protected override void ClearItems()
         {
             base.ClearItems();
@@ -165,15 +134,12 @@ namespace DevExpress.XtraEditors
 
     public enum LabelAutoSizeMode
     {
-        None,
         Vertical
     }
 
     public enum SplitFixedPanel
     {
-        None,
-        Panel1,
-        Panel2
+        Panel2 = 2
     }
 
     public class XtraForm : Form
@@ -700,19 +666,16 @@ namespace DevExpress.XtraEditors
                 control.Dispose();
             }
             _buttonControls.Clear();
-            foreach (var button in buttons.Where(b => b.Visible))
+            foreach (var button in buttons)
             {
-                var pressed = button;
                 var control = new Button
                 {
                     TabStop = false,
                     CausesValidation = false,
                     Dock = DockStyle.Right,
-                    Width = button.Width > 0 ? button.Width : 22,
-                    Enabled = button.Enabled,
+                    Width = 22,
                     Image = button.Image,
                     Text = button.Image != null ? string.Empty
-                        : !string.IsNullOrEmpty(button.Caption) ? button.Caption
                         : button.Kind == ButtonPredefines.Combo ? "\u25BC" : "..."
                 };
                 control.Click += (s, e) =>
@@ -721,7 +684,7 @@ namespace DevExpress.XtraEditors
                     {
                         Box.Focus();
                     }
-                    Press(pressed);
+                    Press();
                 };
                 _buttonControls.Add(control);
                 Controls.Add(control);
@@ -730,12 +693,12 @@ namespace DevExpress.XtraEditors
             _shown = buttons;
         }
 
-        internal virtual void Press(EditorButton button)
+        internal virtual void Press()
         {
             OnClick(EventArgs.Empty);
             if (!base.Properties.ReadOnly)
             {
-                var e = new ButtonPressedEventArgs(button);
+                var e = new ButtonPressedEventArgs();
                 (base.Properties as RepositoryItemButtonEdit)?.RaiseButtonClick(this, e);
                 ButtonClick?.Invoke(this, e);
             }
@@ -784,7 +747,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        internal override void Press(EditorButton button)
+        internal override void Press()
         {
             OnClick(EventArgs.Empty);
             if (base.Properties.ReadOnly)
@@ -845,11 +808,6 @@ namespace DevExpress.XtraEditors
     // A number as plain digits (no group separators); the value is a decimal.
     public class CalcEdit : TextEdit
     {
-        public new RepositoryItemCalcEdit Properties
-        {
-            get { return (RepositoryItemCalcEdit)base.Properties; }
-        }
-
         internal override RepositoryItem CreateRepositoryItem()
         {
             return new RepositoryItemCalcEdit();
@@ -931,20 +889,18 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    // A check box; the value is a bool (null for the grayed state when AllowGrayed). Text is the caption.
+    // A check box; the value is a bool. Text is the caption.
     public class CheckEdit : BaseEdit
     {
         public CheckEdit() : base(new CheckBox())
         {
-            EventHandler changed = (s, e) =>
+            Box.CheckedChanged += (s, e) =>
             {
                 if (!Updating)
                 {
-                    SetValue(Box.CheckState == CheckState.Indeterminate ? null : (object)Box.Checked);
+                    SetValue(Box.Checked);
                 }
             };
-            Box.CheckedChanged += changed;
-            Box.CheckStateChanged += changed;
             EditValue = false;
         }
 
@@ -966,7 +922,6 @@ namespace DevExpress.XtraEditors
         internal override void OnPropertiesChanged()
         {
             Box.AutoCheck = !base.Properties.ReadOnly;
-            Box.ThreeState = (base.Properties as RepositoryItemCheckEdit)?.AllowGrayed == true;
         }
 
         internal override void OnInnerEdited()
@@ -977,9 +932,7 @@ namespace DevExpress.XtraEditors
         {
             bool value;
             Updating = true;
-            Box.CheckState = EditValue == null && Box.ThreeState ? CheckState.Indeterminate
-                : (EditValue is bool ? (bool)EditValue : bool.TryParse(Convert.ToString(EditValue), out value) && value)
-                    ? CheckState.Checked : CheckState.Unchecked;
+            Box.Checked = EditValue is bool ? (bool)EditValue : bool.TryParse(Convert.ToString(EditValue), out value) && value;
             Updating = false;
         }
     }
@@ -1005,11 +958,6 @@ namespace DevExpress.XtraEditors
             };
         }
 
-        public new RepositoryItemColorPickEdit Properties
-        {
-            get { return (RepositoryItemColorPickEdit)base.Properties; }
-        }
-
         internal override RepositoryItem CreateRepositoryItem()
         {
             return new RepositoryItemColorPickEdit();
@@ -1030,12 +978,11 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    // A drop-down list of the item's Items (a list the user may also type into when TextEditStyle is Standard).
-    // Setting Text or EditValue selects the item with that text or value; SelectedValueChanged tells of a pick by
-    // the user.
+    // A drop-down list of the item's Items. Setting Text or EditValue selects the item with that text or value;
+    // SelectedValueChanged tells of a pick by the user.
     public class ComboBoxEdit : BaseEdit
     {
-        public ComboBoxEdit() : base(new ComboBox())
+        public ComboBoxEdit() : base(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList })
         {
             Box.SelectedIndexChanged += (s, e) =>
             {
@@ -1063,7 +1010,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 var index = IndexOf(value);
-                EditValue = index >= 0 ? ValueOf(Box.Items[index]) : Box.DropDownStyle == ComboBoxStyle.DropDownList ? null : value;
+                EditValue = index >= 0 ? ValueOf(Box.Items[index]) : null;
             }
         }
 
@@ -1088,11 +1035,6 @@ namespace DevExpress.XtraEditors
             Updating = true;
             try
             {
-                var style = item.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-                if (Box.DropDownStyle != style)
-                {
-                    Box.DropDownStyle = style;
-                }
                 if (!Box.Items.Cast<object>().SequenceEqual(item.Items))
                 {
                     Box.Items.Clear();
@@ -1117,14 +1059,7 @@ namespace DevExpress.XtraEditors
             Updating = true;
             try
             {
-                if (index >= 0 || Box.DropDownStyle == ComboBoxStyle.DropDownList)
-                {
-                    Box.SelectedIndex = index;
-                }
-                else
-                {
-                    Box.Text = FormatValue(EditValue);
-                }
+                Box.SelectedIndex = index;
             }
             finally
             {

@@ -283,7 +283,6 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        internal LayoutControlGroup Parent { get; set; }
         internal bool Hidden { get; set; }
 
         /// <summary>True for items added at run time, which are stacked in rows instead of keeping designer bounds.</summary>
@@ -376,12 +375,11 @@ namespace DevExpress.XtraLayout
 
     public class LayoutControlGroup : BaseLayoutItem
     {
-        private LayoutControl _owner;
         private int _updates;
 
         public LayoutControlGroup()
         {
-            Items = new LayoutItemCollection(item => item.Parent = this);
+            Items = new LayoutItemCollection(item => { });
         }
 
         public LayoutItemCollection Items { get; }
@@ -390,12 +388,8 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public Utils.Padding Padding { get; set; }
 
-        /// <summary>The LayoutControl this group belongs to, directly as its Root or through its parent groups.</summary>
-        internal LayoutControl Owner
-        {
-            get { return Parent != null ? Parent.Owner : _owner; }
-            set { _owner = value; }
-        }
+        /// <summary>The LayoutControl this group belongs to as its Root.</summary>
+        internal LayoutControl Owner { get; set; }
 
         public void BeginUpdate()
         {
@@ -436,11 +430,6 @@ namespace DevExpress.XtraLayout
             var item = new LayoutControlItem { Text = text, Control = control };
             AddItem(item);
             return item;
-        }
-
-        internal override void Detach()
-        {
-            Clear();
         }
     }
 }

@@ -502,7 +502,7 @@ namespace DevExpress.XtraTreeList.Menu
 
 namespace DevExpress.XtraTreeList.Nodes
 {
-    public class TreeListNodes : IEnumerable<TreeListNode>
+    public class TreeListNodes : IEnumerable
     {
         internal readonly List<TreeListNode> List = new List<TreeListNode>();
         private readonly TreeList _treeList;
@@ -528,14 +528,9 @@ namespace DevExpress.XtraTreeList.Nodes
             _treeList.StructureChanged();
         }
 
-        public IEnumerator<TreeListNode> GetEnumerator()
-        {
-            return List.GetEnumerator();
-        }
-
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            return List.GetEnumerator();
         }
     }
 

@@ -174,14 +174,6 @@ namespace DevExpress.XtraVerticalGrid
             return new VGridHitInfo(Rows.FirstOrDefault(r => r.Header != null && point.Y >= r.Header.Top && point.Y <= r.Header.Bottom));
         }
 
-        // Raises CustomDrawRowHeaderCell again for every row.
-        public override void Refresh()
-        {
-            foreach (BaseRow row in Rows)
-                Decorate(row);
-            base.Refresh();
-        }
-
         // Builds the caption and editor of every row again (after the last EndUpdate).
         public void LayoutChanged()
         {
