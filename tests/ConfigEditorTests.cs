@@ -163,6 +163,8 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
                 host.Focus("Lan");
                 ConfigurationItemInfo name = (ConfigurationItemInfo)host.Row("Name").Tag;
                 Assert.False(host.Editor.IsModified);
+                int captions = 0;
+                host.Tree.CustomDrawNodeCell += (s, e) => captions += e.Node.Tag == name.ParentItem ? 1 : 0;
 
                 host.Edit("Name").Text = "wlan0";
                 host.Editor.SaveChanges();
@@ -173,6 +175,8 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
                 Assert.True(host.Editor.IsModified);
                 Assert.Same(name, Assert.Single(host.Editor.EditedItemInfos));
                 Assert.Equal("wlan1", host.Node("Lan").Text);
+                // The caption is made anew once for each change.
+                Assert.Equal(2, captions);
                 Assert.Contains("VALUE=\"wlan1\"", host.Manager.ConfigurationXml);
             }
         }
@@ -247,6 +251,34 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         }
 
         [Fact]
+        public void TreeThatCannotBeBuiltShowsItsErrorOnce()
+        {
+            using (var host = new Host(Xml))
+            {
+                ConfigurationGroupInfo root = host.Manager.RootNode;
+                host.Manager.RootNode = null;
+                int shown = 0;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    // Closes each error box; a second one gives the root back, so that a repeated build ends.
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        {
+                            box.Close();
+                            if (++shown > 1)
+                                host.Manager.RootNode = root;
+                        }
+                    };
+                    timer.Start();
+                    host.Editor.RefreshTreeList();
+                }
+                Assert.Equal(1, shown);
+                Assert.Empty(host.View.Nodes);
+            }
+        }
+
+        [Fact]
         public void CheckAllNodesChecksAndClearsEveryGroup()
         {
             using (var host = new Host(Xml))
@@ -265,7 +297,7 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         [Theory]
         [InlineData("Network", "configuration,Network,Lan", "Radios,Radio,Spare")]
         [InlineData("Radio", "configuration,Radios,Radio", "Network,Lan,Spare")]
-        [InlineData("Network,Network", "", "Network,Lan")]
+        [InlineData("Network,Network", "", "configuration,Network,Lan")]
         public void ClickingACheckBoxSpreadsToChildrenAndParents(string clicks, string isChecked, string isUnchecked)
         {
             using (var host = new Host(Xml))

@@ -100,6 +100,7 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         [Theory]
         [InlineData("", false)]
         [InlineData("3,4", true)]
+        [InlineData("3,", false)]
         public void JsonItemNeedsGid(string gid, bool accepted)
         {
             var group = new ConfigurationGroupInfo { ElementName = "Radio", Gid = new byte[] { 1, 0 } };
@@ -146,6 +147,22 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
             Assert.Equal(accepted ? value : "fast", item.Value);
             Assert.Equal(tab == 0 ? new string[0] : new[] { "fast", "safe" }, item.Values);
             Assert.Equal(tab == 0 ? new[] { "1", "3" } : new[] { "", "" }, new[] { item.MinValue, item.MaxValue });
+        }
+
+        // Values given to the chooser can be chosen on its list tab; while none is chosen the value is empty.
+        [Fact]
+        public void ChooserOffersTheValuesItIsGiven()
+        {
+            using (var form = new Form())
+            {
+                var chooser = new MinMaxValueListChooser { Values = new[] { "433", "868" }, SelectedTabIndex = 1 };
+                form.Controls.Add(chooser);
+                Open(form);
+                Assert.Equal("", chooser.Value);
+                chooser.Value = "868";
+                Assert.Equal("868", chooser.Value);
+                Assert.True(chooser.IsValid());
+            }
         }
 
         [Fact]

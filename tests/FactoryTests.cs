@@ -57,19 +57,18 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         [InlineData(DataTypes.DECIMAL, "0.5", "1,000.5", "DecimalRangeEdit", "0.5..1000.5")]
         [InlineData(DataTypes.TIME, "08:00", "20:00", "TimeRangeEdit", "08:00:00..20:00:00")]
         [InlineData(DataTypes.DAYS_SINCE, "10", "20", "DateEdit", "2001-01-11T00:00:00..2001-01-21T00:00:00")]
-        [InlineData(DataTypes.SECS_SINCE, "3600", "0", "DateEdit", "2001-01-01T01:00:00..2137-02-07T06:28:15",
-            "0001-01-01T00:00:00..9999-12-31T23:59:59")]
+        [InlineData(DataTypes.SECS_SINCE, "3600", "0", "DateEdit", "2001-01-01T01:00:00..2137-02-07T06:28:15")]
         [InlineData(DataTypes.DATE, "2020-01-01", "", "DateEdit", "2020-01-01T00:00:00..9999-12-31T23:59:59")]
         [InlineData(DataTypes.TEXT, "2", "10", "TextEdit", ".{2,10}")]
         [InlineData(DataTypes.PASSWORD, "", "8", "TextEdit", ".{0,8}")]
         [InlineData(DataTypes.HEXTEXT, "2", "4", "TextEdit", "([0-9a-fA-F]){4,8}")]
-        [InlineData(DataTypes.HEX_STR_PASSWORD, "4", "16", "TextEdit", "{8,32}")]
+        [InlineData(DataTypes.HEX_STR_PASSWORD, "4", "16", "TextEdit", "([0-9a-fA-F]){8,32}")]
         [InlineData(DataTypes.NUMBER_STR, "", "", "TextEdit", "[0-9]*")]
         [InlineData(DataTypes.IPADDRESS, "", "", "TextEdit", DataTypesUiFactory.ByteMask + @"\." + DataTypesUiFactory.ByteMask + @"\." + DataTypesUiFactory.ByteMask + @"\." + DataTypesUiFactory.ByteMask)]
         [InlineData(DataTypes.BOOLEAN, "", "", "CheckEdit", null)]
         [InlineData(DataTypes.COLOR, "", "", "ColorPickEdit", null)]
         [InlineData(DataTypes.FILEPATH, "", "", "ButtonEdit", null)]
-        public void EditorsOfADataTypeCarryTheItemsLimits(DataTypes type, string min, string max, string editor, string limits, string editLimits = null)
+        public void EditorsOfADataTypeCarryTheItemsLimits(DataTypes type, string min, string max, string editor, string limits)
         {
             var info = new ConfigurationItemInfo { DataType = type, MinValue = min, MaxValue = max, ReadOnly = true };
             // The grid row's editor, as ConfigEditor.RefreshGrid makes it.
@@ -79,8 +78,8 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
             using (var edit = DataTypesUiFactory.GetBaseEdit(info))
             {
                 Assert.Equal(editor, edit.GetType().Name);
-                // The form editor, as MinMaxValueListChooser makes it; SECS_SINCE's drops its range.
-                Assert.Equal(editLimits ?? limits, Limits(edit));
+                // The form editor, as MinMaxValueListChooser makes it.
+                Assert.Equal(limits, Limits(edit));
             }
         }
 
@@ -119,6 +118,8 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
             Assert.Null(DataTypesUiFactory.GetRepositoryItem((DataTypes)0));
             Assert.Null(DataTypesUiFactory.GetBaseEdit(DataTypes.VALUE_LIST));
             Assert.Null(ControlFactory.CreateRepositoryControl(DataTypes.IPADDRESS, false));
+            Assert.Null(ControlFactory.CreateControl(DataTypes.IPADDRESS, false));
+            Assert.Null(DataTypesUiFactory.GetRepositoryItem(new ConfigurationItemInfo { DataType = DataTypes.VALUE_LIST }));
             Assert.Throws<ArgumentOutOfRangeException>(() => DataTypesUiFactory.GetBaseEdit((DataTypes)0));
             Assert.Throws<OverflowException>(() => DataTypesUiFactory.GetRepositoryItem(DataTypes.BYTE, "1", "300"));
         }
@@ -164,12 +165,13 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         [InlineData(DataTypes.TEXT, "2", "4", true, "abcde", false)]
         [InlineData(DataTypes.TEXT, "2", "4", true, " ", false)]
         [InlineData(DataTypes.TEXT, "2", "4", false, "abc", true)]
-        [InlineData(DataTypes.TEXT, "0", "", false, "", false)]
+        [InlineData(DataTypes.TEXT, "0", "", false, "", true)]
         [InlineData(DataTypes.TEXT, "0", "", true, "", true)]
         [InlineData(DataTypes.PASSWORD, "", "4", false, "abcde", false)]
         [InlineData(DataTypes.HEXTEXT, "1", "2", true, "ABCG", false)]
         [InlineData(DataTypes.HEXTEXT, "1", "2", false, "0a1F", true)]
         [InlineData(DataTypes.HEX_STR_PASSWORD, "4", "", true, "", false)]
+        [InlineData(DataTypes.HEX_STR_PASSWORD, "1", "2", true, "XYZW", false)]
         [InlineData(DataTypes.HEX_STR_PASSWORD, "4", "", false, "A1B2C3D4", true)]
         [InlineData(DataTypes.NUMBER_STR, "4", "6", false, "12a4", false)]
         [InlineData(DataTypes.NUMBER_STR, "4", "4", true, "", true)]

@@ -21,7 +21,7 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         [InlineData(DataTypes.HEXTEXT, "ABCG", "", "", false)]
         [InlineData(DataTypes.HEXTEXT, "ABC", "3", "", true)]
         [InlineData(DataTypes.HEXTEXT, "ABCDEF", "", "2", false)]
-        [InlineData(DataTypes.HEX_STR_PASSWORD, "xyz", "4", "", true)]
+        [InlineData(DataTypes.HEX_STR_PASSWORD, "xyz", "4", "", false)]
         [InlineData(DataTypes.HEX_STR_PASSWORD, "A1", "4", "8", false)]
         [InlineData(DataTypes.NUMBER_STR, "12a", "", "", false)]
         [InlineData(DataTypes.NUMBER_STR, "123", "4", "6", false)]
@@ -65,12 +65,12 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         public void XmlNamesChangeCaseButValuesStay()
         {
             var document = new XmlDocument();
-            document.LoadXml("<Root Attr='Value'><Child Key='Keep'/></Root>");
+            document.LoadXml("<Root Attr='Value'><Child Key='Keep'>Text</Child></Root>");
             XmlNode source = document.DocumentElement;
-            Assert.Equal("<root attr=\"Value\"><child key=\"Keep\" /></root>", source.GetLower().OuterXml);
-            Assert.Equal("<ROOT ATTR=\"Value\"><CHILD KEY=\"Keep\" /></ROOT>", source.GetUpper().OuterXml);
-            Assert.Equal("<Root ATTR=\"Value\"><Child KEY=\"Keep\" /></Root>", source.ConvertToStandardFormat(LowerUpperChooser.None, LowerUpperChooser.Upper).OuterXml);
-            Assert.Equal("<Root Attr=\"Value\"><Child Key=\"Keep\" /></Root>", source.OuterXml);
+            Assert.Equal("<root attr=\"Value\"><child key=\"Keep\">Text</child></root>", source.GetLower().OuterXml);
+            Assert.Equal("<ROOT ATTR=\"Value\"><CHILD KEY=\"Keep\">Text</CHILD></ROOT>", source.GetUpper().OuterXml);
+            Assert.Equal("<Root ATTR=\"Value\"><Child KEY=\"Keep\">Text</Child></Root>", source.ConvertToStandardFormat(LowerUpperChooser.None, LowerUpperChooser.Upper).OuterXml);
+            Assert.Equal("<Root Attr=\"Value\"><Child Key=\"Keep\">Text</Child></Root>", source.OuterXml);
         }
 
         [Fact]
@@ -95,7 +95,8 @@ namespace LORRIVEX.Utils.ConfigManager2.Tests
         {
             var comparer = new ByteArrayEqualityComparer();
             Assert.Equal(expected, first.ByteArrayEquals(second));
-            Assert.Equal(expected, comparer.Equals(first, second));
+            // The comparer, unlike ByteArrayEquals, takes two nulls as equal.
+            Assert.Equal(expected || first == second, comparer.Equals(first, second));
             if (expected)
             {
                 Assert.Equal(comparer.GetHashCode(first), comparer.GetHashCode(second));

@@ -8,7 +8,8 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
 	        var result = true;
 
-	        result = x.ByteArrayEquals(y);
+	        // Unlike ByteArrayEquals, two nulls are equal here, as GetHashCode allows null.
+	        result = x == y || x.ByteArrayEquals(y);
 
             return result;
         }

@@ -255,7 +255,6 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 			} catch (Exception ex) {
 				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				ClearTree();
-				RefreshTreeList();
 				RefreshGrid(null);
 			}
             
@@ -263,8 +262,9 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 			// failure and keep the Begin and End calls paired.
 			this.treeList.EndUnboundLoad();
 			this.treeList.EndUpdate();
-			// Nodes[0] must exist here. If the tree is empty after an error, this line throws.
-			this.treeList_AfterFocusNode(this, new NodeEventArgs(this.treeList.Nodes[0]));
+			// After an error the tree stays empty, and there is no node to focus.
+			if (this.treeList.Nodes.Count > 0)
+				this.treeList_AfterFocusNode(this, new NodeEventArgs(this.treeList.Nodes[0]));
 		}
 		
 		public void ClearTree() {
@@ -400,10 +400,11 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 					// with single ones.
 					if (item.DataType == DataTypes.FILEPATH || item.DataType == DataTypes.DIRPATH) {
 						row.Properties.Value = item.Value.Replace(@"\\", @"\");
+					} else {
+						// VALUE_LIST rows keep the raw string so the list editor can match it, while
+						// other types get the typed object from GetObject.
+						row.Properties.Value = item.DataType == DataTypes.VALUE_LIST ? item.Value : item.GetObject();
 					}
-					// VALUE_LIST rows keep the raw string so the list editor can match it, while
-					// other types get the typed object from GetObject.
-					row.Properties.Value = item.DataType == DataTypes.VALUE_LIST ? item.Value : item.GetObject();
 
 					// Finally, add the row to the vGridControl
 					this.vGridControl.Rows.Add(row);
@@ -493,9 +494,9 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 								hasMatchOnChildItemName = true;
 							}
 							
-							// The handler is attached each time a display name is built. A rebuild
-							// or a value change can therefore attach it again, and the item then
-							// raises it more than once.
+							// The handler is detached before it is attached, so however often a
+							// display name is built, the item raises it once.
+							itemInfo.ConfigurationItemChanged -= ConfigurationItemInfo_ConfigurationItemChanged;
 							itemInfo.ConfigurationItemChanged += ConfigurationItemInfo_ConfigurationItemChanged;
 						}
 					}
@@ -590,12 +591,12 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 
 		/// <summary>
 		/// Recomputes each ancestor, walking up to the root. A parent becomes Checked as soon as
-		/// any child differs from the given state.
+		/// any child is checked or differs from the given state.
 		/// </summary>
 		private void SetCheckedParentNodes(TreeListNode node, CheckState checkState) {
 			bool check = false;
 			foreach (TreeListNode child in node.Nodes) {
-				if (child.CheckState.Equals(checkState)) {
+				if (child.CheckState == CheckState.Checked) {
 					check = true;
 				}
 
@@ -851,8 +852,8 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 				
 				//Update config manager
 				RefreshTreeList();
-				// The node object is focused after the tree has been rebuilt.
-				treeList.FocusedNode = node; // call after refresh!
+				// The rebuilt tree holds new nodes, so the one showing the edited group is focused.
+				treeList.NodesIterator.DoOperation((n) => { if (n.Tag == node.Tag) treeList.FocusedNode = n; }); // call after refresh!
 
 			}
 		}

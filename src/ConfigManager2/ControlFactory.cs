@@ -12,7 +12,7 @@ namespace LORRIVEX.Utils.ConfigManager2
     {
         /// <summary>
         /// Builds a standalone form editor for a value kind and applies the read-only flag to it
-        /// last.
+        /// last. IPADDRESS and any kind without a case return null, as in CreateRepositoryControl.
         /// </summary>
         public static BaseEdit CreateControl(DataTypes controlType, bool readOnly)
         {
@@ -83,9 +83,10 @@ namespace LORRIVEX.Utils.ConfigManager2
                 default:
                     break;
             }
-            // Read-only is set once here, after the switch, so every branch shares the same
-            // handling.
-            control.Properties.ReadOnly = readOnly;
+            // Read-only is set once here, after the switch, so every branch that made a control
+            // shares the same handling.
+            if (control != null)
+                control.Properties.ReadOnly = readOnly;
             return control;
         }
         /// <summary>

@@ -43,7 +43,11 @@ namespace LORRIVEX.Utils.ConfigManager2
             else
             {
                 item = GetRepositoryItem(itemInfo.DataType, itemInfo.MinValue, itemInfo.MaxValue);
-                item.ReadOnly = itemInfo.ReadOnly;
+                // VALUE_LIST without values and unknown types have no item; the caller gets null.
+                if (item != null)
+                {
+                    item.ReadOnly = itemInfo.ReadOnly;
+                }
             }
 
             return item;
@@ -150,9 +154,9 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
             BaseEdit item = null;
 
-            // This is computed before "0" is cleared, so a min of "0" still turns on the not-empty
-            // check for the text-based editors below. Only an empty or null min leaves it off.
-            var withEmptyValidation = !string.IsNullOrEmpty(minValue);
+            // A positive min turns on the not-empty check for the text-based editors below. An
+            // empty, null or "0" min leaves it off, as in GenerateTextEditItem.
+            var withEmptyValidation = !string.IsNullOrEmpty(minValue) && minValue != "0";
 
             if (minValue == "0")
             {
@@ -221,12 +225,12 @@ namespace LORRIVEX.Utils.ConfigManager2
                     break;
                 case DataTypes.FILEPATH:
                     var textEdit1 = new ButtonEdit();
-                    textEdit1.Click += OpenSelectFileDialog;
+                    textEdit1.ButtonClick += OpenSelectFileDialog;
                     item = textEdit1;
                     break;
                 case DataTypes.DIRPATH:
                     var textEdit = new ButtonEdit();
-                    textEdit.Click += OpenSelectDirectoryDialog;
+                    textEdit.ButtonClick += OpenSelectDirectoryDialog;
                     item = textEdit;
                     break;
                 case DataTypes.COLOR:
@@ -402,12 +406,13 @@ namespace LORRIVEX.Utils.ConfigManager2
         }
 
         /// <summary>
-        /// Copies only the mask settings. The date range on the repository item is not carried over
-        /// to this editor.
+        /// Copies the date range and the mask settings of the repository item.
         /// </summary>
         public static DateEdit GenerateDateTimeEdit(RepositoryItemDateEdit generateDateTimeItem)
         {
             DateEdit item = new DateEdit();
+            item.Properties.MinValue = generateDateTimeItem.MinValue;
+            item.Properties.MaxValue = generateDateTimeItem.MaxValue;
             item.Properties.Mask.MaskType = generateDateTimeItem.Mask.MaskType;
             item.Properties.Mask.EditMask = generateDateTimeItem.Mask.EditMask;
             item.Properties.Mask.UseMaskAsDisplayFormat = generateDateTimeItem.Mask.UseMaskAsDisplayFormat;
@@ -650,8 +655,9 @@ namespace LORRIVEX.Utils.ConfigManager2
                 maxValue = (maxVal*2).ToString();
             }
 
-            // Only a length quantifier is set here, and no mask type is set.
-            item.Mask.EditMask = GenerateLengthRegex(minValue, maxValue);
+            // Hex digits in either case, within the length range, as in GenerateHexItemTextEdit.
+            item.Mask.MaskType = MaskType.RegEx;
+            item.Mask.EditMask = "([0-9a-fA-F])" + GenerateLengthRegex(minValue, maxValue);
             item.UseSystemPasswordChar = true;
             item.Mask.UseMaskAsDisplayFormat = true;
 
@@ -875,8 +881,9 @@ namespace LORRIVEX.Utils.ConfigManager2
                 OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Multiselect = false;
 
-                // Starts the dialog in the folder of the path already entered, if there is one.
-                if (!string.IsNullOrEmpty(((TextEdit) sender).Text))
+                // Starts the dialog in the folder of the path already entered, if there is one and
+                // it holds no character that a path may not hold.
+                if (!string.IsNullOrEmpty(((TextEdit) sender).Text) && ((TextEdit) sender).Text.IndexOfAny(System.IO.Path.GetInvalidPathChars()) < 0)
                 {
                     fileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(((TextEdit) sender).Text);
                 }
@@ -886,6 +893,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                 {
                     textEdit.Text = fileDialog.FileName;
                 }
+                fileDialog.Dispose();
             }
         }
 
@@ -900,6 +908,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                 {
                     textEdit.Text = fileDialog.SelectedPath;
                 }
+                fileDialog.Dispose();
             }
         }
     }

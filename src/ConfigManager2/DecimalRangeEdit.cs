@@ -52,7 +52,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                     e.Cancel = true;
                 }
             }
-            e.Cancel = isOutOfRange;
+            e.Cancel = e.Cancel || isOutOfRange;
             
         }
 

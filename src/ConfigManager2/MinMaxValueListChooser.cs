@@ -105,8 +105,8 @@ namespace LORRIVEX.Utils.ConfigManager2
                         break;
                     case 1:
                         // On the list tab the stored value is whatever entry is selected in the
-                        // combo.
-                        result = valuesListEdit.EditValue.ToString();
+                        // combo, or empty when none is.
+                        result = GetEditValue(valuesListEdit);
                         break;
                 }
 
@@ -141,6 +141,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                         _values.Add(new EntryList(item));
                     }
                 }
+                UpdateValuesListEdit();
             }
         }
 

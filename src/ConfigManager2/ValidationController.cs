@@ -178,8 +178,8 @@ namespace LORRIVEX.Utils.ConfigManager2
         public static bool ValidateHexStringPassword(string value, string minValue = "", string maxValue = "")
         {
             bool isValid = true;
-            // Bounds apply only when both are given; with either one missing every value,
-            // including non-hex text, passes.
+            // Bounds apply only when both are given; with either one missing every hex value
+            // passes. Non-hex text never passes.
             if (string.IsNullOrEmpty(minValue) || string.IsNullOrEmpty(maxValue))
             {
                 isValid = true;
@@ -220,6 +220,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                     }
                 }
             }
+            isValid &= Regex.IsMatch(value, HexRegularExpression, RegexOptions.Singleline);
             return isValid;
         }
 
@@ -803,19 +804,20 @@ namespace LORRIVEX.Utils.ConfigManager2
 
         /// <summary>
         /// Copies recursively but keeps only element children; comments and processing instructions
-        /// are dropped, and text is carried over through InnerText.
+        /// are dropped, and each element's own text is carried over.
         /// </summary>
         private static XmlElement GetLowerOrUpperCaseElement(XmlNode node, XmlDocument doc
             , LowerUpperChooser element, LowerUpperChooser attribute)
         {
             var el = doc.CreateElement(LowerOrUpperCase(node.Name, element));
 
-            // Setting InnerText on the new element before children are appended; the child
-            // elements added afterwards are placed after this text, so mixed content holds text
-            // then elements.
-            if (!string.IsNullOrEmpty(node.InnerText))
+            // Setting the node's own text, without that of its child elements, on the new element
+            // before children are appended; the child elements added afterwards are placed after
+            // this text, so mixed content holds text then elements.
+            var text = string.Concat(node.ChildNodes.OfType<XmlCharacterData>().Where(x => !(x is XmlComment)).Select(x => x.Value));
+            if (!string.IsNullOrEmpty(text))
             {
-                el.InnerText = node.InnerText;
+                el.InnerText = text;
             }
 
             if (node.Attributes != null)

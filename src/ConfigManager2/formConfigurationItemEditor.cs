@@ -4,6 +4,7 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.ViewInfo;
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace LORRIVEX.Utils.ConfigManager2
@@ -269,6 +270,10 @@ namespace LORRIVEX.Utils.ConfigManager2
                 {
                     uiErrorProvider.SetError(gidEdit, "A GID is needed.");
                 }
+                else if (gidEdit.Text.Split(',').Any(part => !byte.TryParse(part, out _)))
+                {
+                    uiErrorProvider.SetError(gidEdit, "The GID must be numbers from 0 to 255, separated by commas.");
+                }
             }
             // Errors are collected first so every field is marked at once; nothing is written back
             // unless the chooser and all fields pass.
@@ -286,8 +291,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                     if (_configType == ConfigurationType.JSON)
                     {
                         var gidList = new System.Collections.Generic.List<byte>();
-                        // The editor's mask admits only comma separated numbers 0..255, so each
-                        // part fits byte.Parse. A trailing comma still leaves an empty part.
+                        // Each part was checked above to be a number 0..255, so it fits byte.Parse.
                         foreach (var item in gidEdit.Text.Split(','))
                         {
                             gidList.Add(byte.Parse(item));

@@ -49,8 +49,9 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
     public void LoadConfiguration(IEnumerable<ConfigurationItemInfo> configurationItems)
     {
       // Clearing first saves the current edits back into the previously loaded items before they
-      // are dropped.
+      // are dropped. The newly loaded items are not modified yet.
       this.ClearConfiguration();
+      this.IsModified = false;
 
       foreach (ConfigurationItemInfo item in configurationItems)
       {
@@ -72,11 +73,11 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
               long minAllowed, maxAllowed;
               GetNumberMinMaxValues(item.DataType, out minAllowed, out maxAllowed);
 
-              // Editor limits are the item's parsed MinValue/MaxValue, narrowed to the int range.
-              // A missing or unparsable limit falls back to long.MinValue/long.MaxValue, which
-              // then becomes int.MinValue/int.MaxValue. For example, a MaxValue of "4294967295"
-              // becomes 2147483647.
-              valuevm = new LongValueViewModel(item.DisplayName, item.Description, Math.Max((long)int.MinValue, minValue), Math.Min((long)int.MaxValue, maxValue))
+              // Editor limits are the item's parsed MinValue/MaxValue, narrowed to the range of the
+              // storage type and to the int range. A missing or unparsable limit falls back to
+              // long.MinValue/long.MaxValue, which then becomes the type's limit, e.g. 0..255 for a
+              // BYTE. For example, a MaxValue of "4294967295" becomes 2147483647.
+              valuevm = new LongValueViewModel(item.DisplayName, item.Description, Math.Max(Math.Max((long)int.MinValue, minAllowed), minValue), Math.Min(Math.Min((long)int.MaxValue, maxAllowed), maxValue))
               {
                 // Convert.ToInt64 returns 0 when GetObject() yields null, and accepts any boxed
                 // integral type stored by the item.
@@ -426,6 +427,7 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
       // Add rows
       int rowIndex = 0;
       this.grid.Children.Clear();
+      this.grid.RowDefinitions.Clear();
 
       foreach (KeyValuePair<ConfigurationItemInfo, ValueViewModelBase> pair in _items)
       {
@@ -813,7 +815,7 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
 
     private void ViewModel_ValueChanged(object sender, EventArgs e)
     {
-      // Any edit marks the control as modified. Nothing in this class sets it back to false.
+      // Any edit marks the control as modified. Loading a configuration sets it back to false.
       IsModified = true;
       if (this.ValueChanged != null)
         this.ValueChanged(this, EventArgs.Empty);
