@@ -57,11 +57,7 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
             get
             {
-                List<ConfigurationParameter> result;
-                ConfigurationParameter param = new ConfigurationParameter();
-                result = RootNode.ToCheckedConfigurationParametersOnly(true);
-                return result;
-
+                return RootNode.ToCheckedConfigurationParametersOnly(true);
             }
         }
 
@@ -251,10 +247,10 @@ namespace LORRIVEX.Utils.ConfigManager2
         public bool DeleteItem(ConfigurationItemInfo itemToDelete)
         {
             bool result = false;
-            ConfigurationGroupInfo categoru = itemToDelete.ParentItem;
-            if (categoru.FieldNodes.Contains(itemToDelete))
+            ConfigurationGroupInfo category = itemToDelete.ParentItem;
+            if (category.FieldNodes.Contains(itemToDelete))
             {
-                categoru.FieldNodes.Remove(itemToDelete);
+                category.FieldNodes.Remove(itemToDelete);
                 result = true;
                 _lastOperation = null;
             }
@@ -379,7 +375,7 @@ namespace LORRIVEX.Utils.ConfigManager2
 
         public string GetHelpText(CustomHelpTextEventArgs eventArgs)
         {
-            eventArgs.HelpTextLanguage = CurrentLanguage ?? new CultureInfo(_currentLanguage+"");
+            eventArgs.HelpTextLanguage = CurrentLanguage ?? new CultureInfo(_currentLanguage.ToString());
             OnCustomHelpText(eventArgs);
 
             return eventArgs.HelpText;
