@@ -21,63 +21,70 @@ namespace LORRIVEX.Utils.ConfigManager2
             {
                 case DataTypes.BOOLEAN:
                     {
-                        control = new CheckEdit();
-                        ((control as CheckEdit)).Properties.AllowGrayed = false;
+                        var checkEdit = new CheckEdit();
+                        control = checkEdit;
+                        checkEdit.Properties.AllowGrayed = false;
                     }
                     break;
                 case DataTypes.DATE:
                     {
-                        control = new DateEdit();
-                        ((control as DateEdit)).Properties.EditMask = "dd.MM.yyyy";
-                        ((control as DateEdit)).Properties.HighlightHolidays = true;
-                        ((control as DateEdit)).Properties.ShowToday = true;
-                        ((control as DateEdit)).Properties.Mask.MaskType = MaskType.DateTime;
-                        ((control as DateEdit)).Properties.ShowWeekNumbers = true;
+                        var dateEdit = new DateEdit();
+                        control = dateEdit;
+                        dateEdit.Properties.EditMask = "dd.MM.yyyy";
+                        dateEdit.Properties.HighlightHolidays = true;
+                        dateEdit.Properties.ShowToday = true;
+                        dateEdit.Properties.Mask.MaskType = MaskType.DateTime;
+                        dateEdit.Properties.ShowWeekNumbers = true;
                     }
                     break;
                 case DataTypes.DATETIME:
                     {
-                        control = new DateEdit();
-                        ((control as DateEdit)).Properties.Mask.EditMask = "g";
-                        ((control as DateEdit)).Properties.Mask.UseMaskAsDisplayFormat = true;
-                        ((control as DateEdit)).Properties.Mask.MaskType = MaskType.DateTime;
-                        ((control as DateEdit)).Properties.HighlightHolidays = true;
-                        ((control as DateEdit)).Properties.ShowToday = true;
-                        ((control as DateEdit)).Properties.ShowWeekNumbers = true;
+                        var dateEdit = new DateEdit();
+                        control = dateEdit;
+                        dateEdit.Properties.Mask.EditMask = "g";
+                        dateEdit.Properties.Mask.UseMaskAsDisplayFormat = true;
+                        dateEdit.Properties.Mask.MaskType = MaskType.DateTime;
+                        dateEdit.Properties.HighlightHolidays = true;
+                        dateEdit.Properties.ShowToday = true;
+                        dateEdit.Properties.ShowWeekNumbers = true;
                     }
                     break;
                 case DataTypes.DECIMAL:
                     {
-                        control = new SpinEdit();
-                        ((control as SpinEdit)).Properties.TextEditStyle = TextEditStyles.Standard;
-                        ((control as SpinEdit)).Properties.IsFloatValue = true;
-                        ((control as SpinEdit)).Properties.Mask.UseMaskAsDisplayFormat = true;
-                        ((control as SpinEdit)).Properties.EditMask = "########0.00";
+                        var spinEdit = new SpinEdit();
+                        control = spinEdit;
+                        spinEdit.Properties.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.Properties.IsFloatValue = true;
+                        spinEdit.Properties.Mask.UseMaskAsDisplayFormat = true;
+                        spinEdit.Properties.EditMask = "########0.00";
                         
                     }
                     break;
                 case DataTypes.INTEGER:
                     {
-                        control = new SpinEdit();
-                        ((control as SpinEdit)).Properties.EditMask = "##########0";
-                        ((control as SpinEdit)).Properties.TextEditStyle = TextEditStyles.Standard;
-                        ((control as SpinEdit)).Properties.IsFloatValue = false;
+                        var spinEdit = new SpinEdit();
+                        control = spinEdit;
+                        spinEdit.Properties.EditMask = "##########0";
+                        spinEdit.Properties.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.Properties.IsFloatValue = false;
                     }
                     break;
                 case DataTypes.IPADDRESS:
                     break;
                 case DataTypes.TIME:
                     {
-                        control = new TimeEdit();
-                        ((control as TimeEdit)).Properties.EditMask = "HH:mm:ss";
+                        var timeEdit = new TimeEdit();
+                        control = timeEdit;
+                        timeEdit.Properties.EditMask = "HH:mm:ss";
                     }
                     break;
                 case DataTypes.UINTEGER:
                     {
-                        control = new SpinEdit();
-                        ((control as SpinEdit)).Properties.EditMask = "##########0";
-                        ((control as SpinEdit)).Properties.TextEditStyle = TextEditStyles.Standard;
-                        ((control as SpinEdit)).Properties.IsFloatValue = false;
+                        var spinEdit = new SpinEdit();
+                        control = spinEdit;
+                        spinEdit.Properties.EditMask = "##########0";
+                        spinEdit.Properties.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.Properties.IsFloatValue = false;
                     }
                     break;
                 default:
@@ -100,8 +107,9 @@ namespace LORRIVEX.Utils.ConfigManager2
             {
                 case DataTypes.BOOLEAN:
                     {
-                        control = new RepositoryItemCheckEdit();
-                        ((control as RepositoryItemCheckEdit)).AllowGrayed = false;
+                        var checkEdit = new RepositoryItemCheckEdit();
+                        control = checkEdit;
+                        checkEdit.AllowGrayed = false;
                         // Each branch sets ReadOnly itself because nothing after the switch
                         // touches the item.
                         control.ReadOnly = readOnly;
@@ -109,11 +117,12 @@ namespace LORRIVEX.Utils.ConfigManager2
                     break;
                 case DataTypes.DATE:
                     {
-                        control = new RepositoryItemDateEdit();
-                        ((control as RepositoryItemDateEdit)).EditMask = "dd.MM.yyyy";
-                        ((control as RepositoryItemDateEdit)).HighlightHolidays = true;
-                        ((control as RepositoryItemDateEdit)).ShowToday = true;
-                        ((control as RepositoryItemDateEdit)).ShowWeekNumbers = true;
+                        var dateEdit = new RepositoryItemDateEdit();
+                        control = dateEdit;
+                        dateEdit.EditMask = "dd.MM.yyyy";
+                        dateEdit.HighlightHolidays = true;
+                        dateEdit.ShowToday = true;
+                        dateEdit.ShowWeekNumbers = true;
                         control.ReadOnly = readOnly;
                     }
                     break;
@@ -121,14 +130,15 @@ namespace LORRIVEX.Utils.ConfigManager2
                     {
                         // Date and time together use the short "g" pattern, and the mask doubles
                         // as the display format.
-                        control = new RepositoryItemDateEdit();
-                        ((control as RepositoryItemDateEdit)).Mask.EditMask = "g";
-                        ((control as RepositoryItemDateEdit)).Mask.UseMaskAsDisplayFormat = true;
-                        ((control as RepositoryItemDateEdit)).HighlightHolidays = true;
-                        ((control as RepositoryItemDateEdit)).ShowToday = true;
-                        ((control as RepositoryItemDateEdit)).ShowWeekNumbers = true;
+                        var dateEdit = new RepositoryItemDateEdit();
+                        control = dateEdit;
+                        dateEdit.Mask.EditMask = "g";
+                        dateEdit.Mask.UseMaskAsDisplayFormat = true;
+                        dateEdit.HighlightHolidays = true;
+                        dateEdit.ShowToday = true;
+                        dateEdit.ShowWeekNumbers = true;
                         control.ReadOnly = readOnly;
-                        ((control as RepositoryItemDateEdit)).Mask.Culture = Thread.CurrentThread.CurrentUICulture;
+                        dateEdit.Mask.Culture = Thread.CurrentThread.CurrentUICulture;
                         // The edit format, unlike the typing mask, is fixed to the en-US "G"
                         // pattern. For example, 3 March 2021 14:05:00 is written as 3/3/2021
                         // 2:05:00 PM whatever the UI language.
@@ -140,8 +150,9 @@ namespace LORRIVEX.Utils.ConfigManager2
                     break;
                 case DataTypes.TIME:
                     {
-                        control = new RepositoryItemTimeEdit();
-                        ((control as RepositoryItemTimeEdit)).EditMask = "HH:mm:ss";
+                        var timeEdit = new RepositoryItemTimeEdit();
+                        control = timeEdit;
+                        timeEdit.EditMask = "HH:mm:ss";
                         control.ReadOnly = readOnly;
                     }
                     break;
@@ -149,38 +160,41 @@ namespace LORRIVEX.Utils.ConfigManager2
                     {
                         // The mask allows up to nine integer digits and always shows two decimals,
                         // so 5 displays as 5.00.
-                        control = new RepositoryItemSpinEdit();
-                        ((control as RepositoryItemSpinEdit)).TextEditStyle = TextEditStyles.Standard;
-                        ((control as RepositoryItemSpinEdit)).IsFloatValue = true;
-                        ((control as RepositoryItemSpinEdit)).Mask.UseMaskAsDisplayFormat = true;
-                        ((control as RepositoryItemSpinEdit)).EditMask = "########0.00";
+                        var spinEdit = new RepositoryItemSpinEdit();
+                        control = spinEdit;
+                        spinEdit.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.IsFloatValue = true;
+                        spinEdit.Mask.UseMaskAsDisplayFormat = true;
+                        spinEdit.EditMask = "########0.00";
                         control.ReadOnly = readOnly;
-                        ((control as RepositoryItemSpinEdit)).MaxValue = decimal.MaxValue;
-                        ((control as RepositoryItemSpinEdit)).MinValue = decimal.MinValue;
-                        ((control as RepositoryItemSpinEdit)).Mask.Culture = ConfigManager2.DeviceCulture;
+                        spinEdit.MaxValue = decimal.MaxValue;
+                        spinEdit.MinValue = decimal.MinValue;
+                        spinEdit.Mask.Culture = ConfigManager2.DeviceCulture;
                     }
                     break;
                 case DataTypes.INTEGER:
                     {
                         // With IsFloatValue false the spinner holds whole numbers only. The mask
                         // allows up to eleven digits.
-                        control = new RepositoryItemSpinEdit();
-                        ((control as RepositoryItemSpinEdit)).EditMask = "##########0";
-                        ((control as RepositoryItemSpinEdit)).TextEditStyle = TextEditStyles.Standard;
-                        ((control as RepositoryItemSpinEdit)).IsFloatValue = false;
+                        var spinEdit = new RepositoryItemSpinEdit();
+                        control = spinEdit;
+                        spinEdit.EditMask = "##########0";
+                        spinEdit.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.IsFloatValue = false;
                         control.ReadOnly = readOnly;
-                        ((control as RepositoryItemSpinEdit)).MaxValue = int.MaxValue;
-                        ((control as RepositoryItemSpinEdit)).MinValue = int.MinValue;
+                        spinEdit.MaxValue = int.MaxValue;
+                        spinEdit.MinValue = int.MinValue;
                     }
                     break;
                 case DataTypes.UINTEGER:
                     {
                         // This matches the INTEGER setup but leaves MinValue and MaxValue at their
                         // defaults, so negative numbers are not ruled out here.
-                        control = new RepositoryItemSpinEdit();
-                        ((control as RepositoryItemSpinEdit)).EditMask = "##########0";
-                        ((control as RepositoryItemSpinEdit)).TextEditStyle = TextEditStyles.Standard;
-                        ((control as RepositoryItemSpinEdit)).IsFloatValue = false;
+                        var spinEdit = new RepositoryItemSpinEdit();
+                        control = spinEdit;
+                        spinEdit.EditMask = "##########0";
+                        spinEdit.TextEditStyle = TextEditStyles.Standard;
+                        spinEdit.IsFloatValue = false;
                         control.ReadOnly = readOnly;
                     }
                     break;
