@@ -224,14 +224,14 @@ namespace LORRIVEX.Utils.ConfigManager2
                     item = GenerateDateTimeEdit(GenerateDateTimeItem(minValue, maxValue));
                     break;
                 case DataTypes.FILEPATH:
-                    var textEdit1 = new ButtonEdit();
-                    textEdit1.ButtonClick += OpenSelectFileDialog;
-                    item = textEdit1;
+                    var fileEdit = new ButtonEdit();
+                    fileEdit.ButtonClick += OpenSelectFileDialog;
+                    item = fileEdit;
                     break;
                 case DataTypes.DIRPATH:
-                    var textEdit = new ButtonEdit();
-                    textEdit.ButtonClick += OpenSelectDirectoryDialog;
-                    item = textEdit;
+                    var directoryEdit = new ButtonEdit();
+                    directoryEdit.ButtonClick += OpenSelectDirectoryDialog;
+                    item = directoryEdit;
                     break;
                 case DataTypes.COLOR:
                     item = new ColorPickEdit();
@@ -408,14 +408,14 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// <summary>
         /// Copies the date range and the mask settings of the repository item.
         /// </summary>
-        public static DateEdit GenerateDateTimeEdit(RepositoryItemDateEdit generateDateTimeItem)
+        public static DateEdit GenerateDateTimeEdit(RepositoryItemDateEdit repositoryItemDateEdit)
         {
             DateEdit item = new DateEdit();
-            item.Properties.MinValue = generateDateTimeItem.MinValue;
-            item.Properties.MaxValue = generateDateTimeItem.MaxValue;
-            item.Properties.Mask.MaskType = generateDateTimeItem.Mask.MaskType;
-            item.Properties.Mask.EditMask = generateDateTimeItem.Mask.EditMask;
-            item.Properties.Mask.UseMaskAsDisplayFormat = generateDateTimeItem.Mask.UseMaskAsDisplayFormat;
+            item.Properties.MinValue = repositoryItemDateEdit.MinValue;
+            item.Properties.MaxValue = repositoryItemDateEdit.MaxValue;
+            item.Properties.Mask.MaskType = repositoryItemDateEdit.Mask.MaskType;
+            item.Properties.Mask.EditMask = repositoryItemDateEdit.Mask.EditMask;
+            item.Properties.Mask.UseMaskAsDisplayFormat = repositoryItemDateEdit.Mask.UseMaskAsDisplayFormat;
             return item;
         }
 
@@ -499,7 +499,7 @@ namespace LORRIVEX.Utils.ConfigManager2
             byte byteMinValue, byteMaxValue;
 
             byteMinValue = 0;
-            byteMaxValue = 255;
+            byteMaxValue = byte.MaxValue;
 
             if (!String.IsNullOrEmpty(minValue))
             {
@@ -556,8 +556,8 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
             RepositoryItemTextEdit item = new RepositoryItemTextEdit();
 
-            StringBuilder emptyValue = new StringBuilder();
-            emptyValue.Append(ByteMask)
+            StringBuilder mask = new StringBuilder();
+            mask.Append(ByteMask)
                 .Append(_dot)
                 .Append(ByteMask)
                 .Append(_dot)
@@ -566,7 +566,7 @@ namespace LORRIVEX.Utils.ConfigManager2
                 .Append(ByteMask);
 
             item.Mask.MaskType = MaskType.RegEx;
-            item.Mask.EditMask = emptyValue.ToString();
+            item.Mask.EditMask = mask.ToString();
             return item;
         }
 
@@ -680,7 +680,7 @@ namespace LORRIVEX.Utils.ConfigManager2
             var item = new RepositoryItemTextEdit();
 
 
-            StringBuilder emptyValue = new StringBuilder("([0-9a-fA-F])");
+            StringBuilder mask = new StringBuilder("([0-9a-fA-F])");
 
             int minVal = 0;
             int maxVal = 0;
@@ -695,10 +695,10 @@ namespace LORRIVEX.Utils.ConfigManager2
                 maxValue = (maxVal*2).ToString();
             }
 
-            emptyValue.Append(GenerateLengthRegex(minValue, maxValue));
+            mask.Append(GenerateLengthRegex(minValue, maxValue));
 
             item.Mask.MaskType = MaskType.RegEx;
-            item.Mask.EditMask = emptyValue.ToString();
+            item.Mask.EditMask = mask.ToString();
             item.Mask.UseMaskAsDisplayFormat = true;
 
             if (!string.IsNullOrEmpty(minValue) && minValue != "0")
@@ -883,9 +883,9 @@ namespace LORRIVEX.Utils.ConfigManager2
 
                 // Starts the dialog in the folder of the path already entered, if there is one and
                 // it holds no character that a path may not hold.
-                if (!string.IsNullOrEmpty(((TextEdit) sender).Text) && ((TextEdit) sender).Text.IndexOfAny(System.IO.Path.GetInvalidPathChars()) < 0)
+                if (!string.IsNullOrEmpty(textEdit.Text) && textEdit.Text.IndexOfAny(System.IO.Path.GetInvalidPathChars()) < 0)
                 {
-                    fileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(((TextEdit) sender).Text);
+                    fileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(textEdit.Text);
                 }
 
                 // Cancelling the dialog leaves the existing text unchanged.
@@ -902,13 +902,13 @@ namespace LORRIVEX.Utils.ConfigManager2
             var textEdit = sender as TextEdit;
             if (textEdit != null)
             {
-                FolderBrowserDialog fileDialog = new FolderBrowserDialog();
+                FolderBrowserDialog folderDialog = new FolderBrowserDialog();
 
-                if (fileDialog.ShowDialog() == DialogResult.OK)
+                if (folderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    textEdit.Text = fileDialog.SelectedPath;
+                    textEdit.Text = folderDialog.SelectedPath;
                 }
-                fileDialog.Dispose();
+                folderDialog.Dispose();
             }
         }
     }
