@@ -179,8 +179,8 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 					n.ImageIndex = 0;
 				}
 
-				foreach (ConfigurationGroupInfo row in node.GroupNodes) {
-					AddChildNode(row, n);
+				foreach (ConfigurationGroupInfo childGroup in node.GroupNodes) {
+					AddChildNode(childGroup, n);
 				}
 			} else {
 				n.ImageIndex = 2;
@@ -216,8 +216,8 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 				if (root.FieldNodes.Count > 0) {
 					n.ImageIndex = 3;
 				}
-				foreach (ConfigurationGroupInfo r in root.GroupNodes) {
-					this.AddChildNode(r, n);
+				foreach (ConfigurationGroupInfo group in root.GroupNodes) {
+					this.AddChildNode(group, n);
 				}
 
 				treeList.ExpandAll();
@@ -277,8 +277,7 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 		/// </summary>
 		public ConfigurationBase GetConfig() {
 			treeList.Focus();
-			ConfigurationGroupInfo retVal = (ConfigurationGroupInfo)treeList.Nodes[0].Tag;
-			return retVal;
+			return (ConfigurationGroupInfo)treeList.Nodes[0].Tag;
 		}
 
 		/// <summary>
@@ -321,7 +320,6 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 				configurationItem.ReadOnly = item.ReadOnly;
 				configurationItem.HelpTextId = item.HelpTextId;
 				configurationItem.Checked = item.Checked;
-				configurationItem.ValuesList = item.ValuesList;
 				retVal = true;
 			}
 			return retVal;
@@ -537,19 +535,19 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 					// "de", the second match "[de]Datei öffnen;" has length 17, and Substring(4,
 					// 12) gives "Datei öffnen".
 					Regex langregex = new Regex(@"[[]..[]].*?;", RegexOptions.IgnoreCase);
-					MatchCollection m = langregex.Matches(text);
+					MatchCollection matches = langregex.Matches(text);
 
-					if( m != null && m.Count > 0 ) {
-						foreach( Match mi in m ) {
+					if( matches != null && matches.Count > 0 ) {
+						foreach( Match match in matches ) {
 							// The tag is compared to the whole culture name in lower case, so only
 							// a two-letter culture name such as "de" can match. A name like
 							// "de-DE" never matches and falls through to the first-choice fallback
 							// below.
-							if( mi.Value.ToLower().StartsWith("[" + culture.ToString().ToLower() + "]") ) {
+							if( match.Value.ToLower().StartsWith("[" + culture.ToString().ToLower() + "]") ) {
 								// A match of five characters or fewer would yield an empty string
 								// after the tag and semicolon are removed, so it is skipped.
-								if( mi.Value.Length > 5 ) {
-									result = mi.Value.Substring(4, mi.Value.Length - 5);
+								if( match.Value.Length > 5 ) {
+									result = match.Value.Substring(4, match.Value.Length - 5);
 									dataRetrieved = true;
 									break;
 								}
@@ -688,11 +686,11 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 		/// </summary>
 		private void vGridControl_EditConfigurationItemInfo(object sender, EventArgs e) {
 			bool readOnly = !AllowModifyValue;
-			formConfigurationItemEditor c = new formConfigurationItemEditor(readOnly, _configManager.ConfigType);
-			c.AllowModifyStructure = AllowModifyStructure;
+			formConfigurationItemEditor editor = new formConfigurationItemEditor(readOnly, _configManager.ConfigType);
+			editor.AllowModifyStructure = AllowModifyStructure;
 			if (vGridControl.FocusedRow != null)
-				c.ConfigurationItem = vGridControl.FocusedRow.Tag as ConfigurationItemInfo;
-			if (c.ShowDialog() == DialogResult.OK) {
+				editor.ConfigurationItem = vGridControl.FocusedRow.Tag as ConfigurationItemInfo;
+			if (editor.ShowDialog() == DialogResult.OK) {
 				int index = vGridControl.FocusedRecord;
 				treeList_AfterFocusNode(sender, new NodeEventArgs(treeList.FocusedNode));
 				this.vGridControl.FocusedRecord = index;
@@ -704,14 +702,14 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 		/// new one.
 		/// </summary>
 		private void vGridControl_AddConfigurationItemInfo(object sender, EventArgs e) {
-			formConfigurationItemEditor c = new formConfigurationItemEditor(false, _configManager.ConfigType);
-			c.AllowModifyStructure = true;
+			formConfigurationItemEditor editor = new formConfigurationItemEditor(false, _configManager.ConfigType);
+			editor.AllowModifyStructure = true;
 			
-			if (c.ShowDialog() == DialogResult.OK) {
+			if (editor.ShowDialog() == DialogResult.OK) {
 				ConfigurationGroupInfo group = (ConfigurationGroupInfo)treeList.FocusedNode.Tag;
 
 				//Update config manager items
-				_configManager.AddItem(group, c.ConfigurationItem);
+				_configManager.AddItem(group, editor.ConfigurationItem);
 				
 				this.treeList_AfterFocusNode(sender, new NodeEventArgs(this.treeList.FocusedNode));
 				this.vGridControl.FocusedRow = this.vGridControl.Rows[this.vGridControl.Rows.Count - 1];
@@ -780,14 +778,14 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 			TreeListNode node = this.treeList.FocusedNode;
 			ConfigurationGroupInfo group = node.Tag as ConfigurationGroupInfo;
 			if (group != null) {
-				formConfigurationGroupEditor frm = new formConfigurationGroupEditor(ConfigManager.ConfigType);
-				frm.ConfigurationGroup = new ConfigurationGroupInfo();
-				if (frm.ShowDialog() == DialogResult.OK) {
+				formConfigurationGroupEditor editor = new formConfigurationGroupEditor(ConfigManager.ConfigType);
+				editor.ConfigurationGroup = new ConfigurationGroupInfo();
+				if (editor.ShowDialog() == DialogResult.OK) {
 					//Update config manager
-					_configManager.AddCategory(group, frm.ConfigurationGroup);
+					_configManager.AddCategory(group, editor.ConfigurationGroup);
 					// This appended node is discarded at once, because RefreshTreeList rebuilds
 					// the tree from the manager.
-					this.treeList.AppendNode(new object[] { frm.ConfigurationGroup.DisplayName }, node, frm.ConfigurationGroup);
+					this.treeList.AppendNode(new object[] { editor.ConfigurationGroup.DisplayName }, node, editor.ConfigurationGroup);
 					RefreshTreeList();
 				}
 			}
@@ -833,7 +831,7 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 			e.CanCollapse = false;
 		}
 
-		private void treeList_ChellValueChanged(object sender, DevExpress.XtraTreeList.CellValueChangedEventArgs e) {
+		private void treeList_CellValueChanged(object sender, DevExpress.XtraTreeList.CellValueChangedEventArgs e) {
 			if (!string.IsNullOrEmpty(e.Value.ToString())) {
 				ConfigurationGroupInfo group = (ConfigurationGroupInfo)e.Node.Tag;
 				group.DisplayName = e.Value.ToString();
@@ -846,9 +844,9 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 		/// </summary>
 		private void treeList_EditConfigurationGroupInfo(object sender, EventArgs e) {
 			TreeListNode node = treeList.FocusedNode;
-			formConfigurationGroupEditor c = new formConfigurationGroupEditor(ConfigManager.ConfigType);
-			c.ConfigurationGroup = node.Tag as ConfigurationGroupInfo;
-			if (c.ShowDialog() == DialogResult.OK) {
+			formConfigurationGroupEditor editor = new formConfigurationGroupEditor(ConfigManager.ConfigType);
+			editor.ConfigurationGroup = node.Tag as ConfigurationGroupInfo;
+			if (editor.ShowDialog() == DialogResult.OK) {
 				
 				//Update config manager
 				RefreshTreeList();
@@ -891,8 +889,7 @@ namespace LORRIVEX.Utils.ConfigManager2 {
                     MessageBox.Show("This node can not be deleted because it is not allowed to edit or remove the value", "Not allowed to edit", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
 			} else {
-				string text = "You can't remove the root configuration.";
-				MessageBox.Show(text, "Root node deleted error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show("You can't remove the root configuration.", "Root node deleted error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -1075,7 +1072,7 @@ namespace LORRIVEX.Utils.ConfigManager2 {
 			this.treeList.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.treeList_ValidatingEditor);
 			this.treeList.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.treeList_CustomDrawNodeCell);
 			this.treeList.PopupMenuShowing += new DevExpress.XtraTreeList.PopupMenuShowingEventHandler(this.treeList_PopupMenuShowing);
-			this.treeList.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.treeList_ChellValueChanged);
+			this.treeList.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.treeList_CellValueChanged);
 			this.treeList.MouseDoubleClick += new MouseEventHandler(this.treeList_MouseDoubleClick);
 			// 
 			// uiGroupColumn
