@@ -160,12 +160,10 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// <returns></returns>
         public static bool ValidateText(string value, string minValue = "", string maxValue = "")
         {
-            bool isValid;
             // Text length is checked as an integer, so minValue and maxValue are character counts,
             // e.g. "abcd" with min "2" and max "4" passes.
-            isValid = ValidateInteger(value.Length.ToString(CultureInfo.InvariantCulture), minValue,
+            return ValidateInteger(value.Length.ToString(CultureInfo.InvariantCulture), minValue,
                 maxValue);
-            return isValid;
         }
 
         /// <summary>
@@ -295,19 +293,13 @@ namespace LORRIVEX.Utils.ConfigManager2
 
         public static bool ValidateDaysSince(string value, string minValue, string maxValue)
         {
-            bool isValid = false;
             // Checked only as an unsigned 32-bit count with the given bounds.
-            isValid = ValidateUInteger(value, minValue, maxValue);
-
-            return isValid;
+            return ValidateUInteger(value, minValue, maxValue);
         }
 
         public static bool ValidateSecsSince(string value, string minValue, string maxValue)
         {
-            bool isValid = false;
-            isValid = ValidateUInteger(value, minValue, maxValue);
-
-            return isValid;
+            return ValidateUInteger(value, minValue, maxValue);
         }
 
         /// <summary>
@@ -315,9 +307,7 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// </summary>
         public static bool ValidateNumberStr(string value, string minValue, string maxValue)
         {
-            bool isValid = false;
-
-            isValid = Regex.IsMatch(value, @"^\d*$", RegexOptions.Singleline);
+            bool isValid = Regex.IsMatch(value, @"^\d*$", RegexOptions.Singleline);
             // Length is checked unless both bounds are non-null and equal, or the value is empty;
             // equal bounds therefore skip the length check entirely.
             if (!(minValue != null && maxValue != null) || (!minValue.Equals(maxValue) && !string.IsNullOrEmpty(value)))
@@ -400,7 +390,7 @@ namespace LORRIVEX.Utils.ConfigManager2
             bool isValid = true;
             try
             {
-                var r = new Regex(value);
+                new Regex(value);
             }
             catch
             {
@@ -425,14 +415,14 @@ namespace LORRIVEX.Utils.ConfigManager2
             bool isValid = false;
             if (value.Contains(","))
             {
-                var rbgString = value.Split(new[] { ',' });
-                if (rbgString.Length == 3)
+                var rgbParts = value.Split(new[] { ',' });
+                if (rgbParts.Length == 3)
                 {
                     try
                     {
                         // Color.FromArgb throws for components outside 0..255, which is reported
                         // as an ArgumentException.
-                        Color.FromArgb(int.Parse(rbgString[0]), int.Parse(rbgString[1]), int.Parse(rbgString[2]));
+                        Color.FromArgb(int.Parse(rgbParts[0]), int.Parse(rgbParts[1]), int.Parse(rgbParts[2]));
                         isValid = true;
                     }
                     catch (Exception exception)
@@ -464,10 +454,7 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// <returns></returns>
         public static bool ValidateBoolean(string value)
         {
-            bool isValid;
-            bool valueBoolean;
-            isValid = bool.TryParse(value, out valueBoolean);
-            return isValid;
+            return bool.TryParse(value, out _);
         }
 
         /// <summary>
@@ -523,7 +510,7 @@ namespace LORRIVEX.Utils.ConfigManager2
             // Value and bounds are parsed with the device culture, so the decimal separator
             // depends on it; an unparsable value throws here rather than returning false.
             var culture = ConfigManager2.DeviceCulture;
-            var valueDecimal = decimal.Parse(value, ConfigManager2.DeviceCulture);
+            var valueDecimal = decimal.Parse(value, culture);
             decimal minDecimal;
             if (string.IsNullOrEmpty(minValue))
             {
@@ -748,18 +735,18 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
             string result = null;
             DateTime valueDateTime;
-            TimeSpan tempTimeSpan;
-            if (TimeSpan.TryParse(value, out tempTimeSpan))
+            TimeSpan timeSpan;
+            if (TimeSpan.TryParse(value, out timeSpan))
             {
                 // Re-emits the span in the invariant "c" format so it parses back the same way.
-                result = string.Format("{0:c}", tempTimeSpan);
+                result = string.Format("{0:c}", timeSpan);
             }
-            else if ((DateTime.TryParse(value, out valueDateTime)))
+            else if (DateTime.TryParse(value, out valueDateTime))
             {
                 // Only the time of day is kept; the date part and fractions of a second are
                 // dropped.
-                tempTimeSpan = new TimeSpan(valueDateTime.Hour, valueDateTime.Minute, valueDateTime.Second);
-                result = string.Format("{0:c}", tempTimeSpan);
+                timeSpan = new TimeSpan(valueDateTime.Hour, valueDateTime.Minute, valueDateTime.Second);
+                result = string.Format("{0:c}", timeSpan);
             }
             return result;
         }
@@ -773,33 +760,18 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// </summary>
         public static XmlNode GetLower(this XmlNode node)
         {
-            var doc = new XmlDocument();
-            XmlElement element = null;
-
-            element = GetLowerOrUpperCaseElement(node, doc, LowerUpperChooser.Lower, LowerUpperChooser.Lower);
-
-            return element;
+            return GetLowerOrUpperCaseElement(node, new XmlDocument(), LowerUpperChooser.Lower, LowerUpperChooser.Lower);
         }
 
         public static XmlNode GetUpper(this XmlNode node)
         {
-            var doc = new XmlDocument();
-            XmlElement element = null;
-
-            element = GetLowerOrUpperCaseElement(node, doc, LowerUpperChooser.Upper, LowerUpperChooser.Upper);
-
-            return element;
+            return GetLowerOrUpperCaseElement(node, new XmlDocument(), LowerUpperChooser.Upper, LowerUpperChooser.Upper);
         }
 
         public static XmlNode ConvertToStandardFormat(this XmlNode node, LowerUpperChooser element
             , LowerUpperChooser attribute)
         {
-            var doc = new XmlDocument();
-            XmlElement lowerElement = null;
-
-            lowerElement = GetLowerOrUpperCaseElement(node, doc, element, attribute);
-
-            return lowerElement;
+            return GetLowerOrUpperCaseElement(node, new XmlDocument(), element, attribute);
         }
 
         /// <summary>
