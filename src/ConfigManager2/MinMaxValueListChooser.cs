@@ -77,16 +77,14 @@ namespace LORRIVEX.Utils.ConfigManager2
                                 case DataTypes.DAYS_SINCE:
                                     date = DateTime.Parse(text);
                                     // Stored as whole or fractional days since 2001-01-01. For
-                                    // example, 2001-01-02 12:00 gives "1.5". This literal must
-                                    // match _defaultStartTime, which IsValid uses for the same
-                                    // conversion.
-                                    result = (date - new DateTime(2001, 1, 1)).TotalDays.ToString();
+                                    // example, 2001-01-02 12:00 gives "1.5".
+                                    result = (date - _defaultStartTime).TotalDays.ToString();
                                     break;
                                 case DataTypes.SECS_SINCE:
                                     time = DateTime.Parse(text);
                                     // Stored as seconds since 2001-01-01. For example, 2001-01-01
                                     // 00:01:30 gives "90".
-                                    result = (time - new DateTime(2001, 1, 1)).TotalSeconds.ToString();
+                                    result = (time - _defaultStartTime).TotalSeconds.ToString();
                                     break;
                                 case DataTypes.COLOR:
                                     color = (Color) _valueEdit.EditValue;
@@ -641,20 +639,20 @@ namespace LORRIVEX.Utils.ConfigManager2
         {
             // When structure changes are not allowed, the limits and the list become read-only.
             // The value editor stays editable.
-            bool val = !allowModifyStructure;
+            bool readOnly = !allowModifyStructure;
 
             if (_minEdit != null)
-                _minEdit.Properties.ReadOnly = val;
+                _minEdit.Properties.ReadOnly = readOnly;
 
             if (_maxEdit != null)
-                _maxEdit.Properties.ReadOnly = val;
+                _maxEdit.Properties.ReadOnly = readOnly;
 
-            ((GridView) gridControl.MainView).OptionsBehavior.ReadOnly = val;
+            ((GridView) gridControl.MainView).OptionsBehavior.ReadOnly = readOnly;
 
             _values.AllowRemove = allowModifyStructure;
             _values.AllowNew = allowModifyStructure;
 
-            addValueEdit.Properties.ReadOnly = val;
+            addValueEdit.Properties.ReadOnly = readOnly;
         }
 
         /// <summary>

@@ -130,27 +130,25 @@ namespace LORRIVEX.Utils.ConfigManager2
         /// </summary>
         private void SetAllowModifyStructure(bool allowModifyStructure)
         {
-            // Named "enabled" but it holds the read-only flag: structure edits allowed means the
-            // editors are not read-only.
-            var enabled = !allowModifyStructure;
-            nameEdit.Properties.ReadOnly = enabled;
-            descriptionEdit.Properties.ReadOnly = enabled;
-            idEdit.Properties.ReadOnly = enabled;
-            gidEdit.Properties.ReadOnly = enabled;
-            dataTypeEdit.Properties.ReadOnly = enabled;
-            helpEdit.Properties.ReadOnly = enabled;
+            var readOnly = !allowModifyStructure;
+            nameEdit.Properties.ReadOnly = readOnly;
+            descriptionEdit.Properties.ReadOnly = readOnly;
+            idEdit.Properties.ReadOnly = readOnly;
+            gidEdit.Properties.ReadOnly = readOnly;
+            dataTypeEdit.Properties.ReadOnly = readOnly;
+            helpEdit.Properties.ReadOnly = readOnly;
             minMaxValueListChooser.AllowModifyStructure = allowModifyStructure;
         }
 
-        private void SetReadOnly(bool enabled)
+        private void SetReadOnly(bool readOnly)
         {
-            nameEdit.Properties.ReadOnly = enabled;
-            descriptionEdit.Properties.ReadOnly = enabled;
-            idEdit.Properties.ReadOnly = enabled;
-            helpEdit.Properties.ReadOnly = enabled;
-            dataTypeEdit.Properties.ReadOnly = enabled;
-            minMaxValueListChooser.ReadOnly = enabled;
-            gidEdit.Properties.ReadOnly = enabled;
+            nameEdit.Properties.ReadOnly = readOnly;
+            descriptionEdit.Properties.ReadOnly = readOnly;
+            idEdit.Properties.ReadOnly = readOnly;
+            helpEdit.Properties.ReadOnly = readOnly;
+            dataTypeEdit.Properties.ReadOnly = readOnly;
+            minMaxValueListChooser.ReadOnly = readOnly;
+            gidEdit.Properties.ReadOnly = readOnly;
         }
 
         private void form_Load(object sender, EventArgs e)
