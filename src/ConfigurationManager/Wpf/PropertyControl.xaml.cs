@@ -77,7 +77,7 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
               // storage type and to the int range. A missing or unparsable limit falls back to
               // long.MinValue/long.MaxValue, which then becomes the type's limit, e.g. 0..255 for a
               // BYTE. For example, a MaxValue of "4294967295" becomes 2147483647.
-              valuevm = new LongValueViewModel(item.DisplayName, item.Description, Math.Max(Math.Max((long)int.MinValue, minAllowed), minValue), Math.Min(Math.Min((long)int.MaxValue, maxAllowed), maxValue))
+              valuevm = new LongValueViewModel(item.DisplayName, item.Description, Math.Max(Math.Max(int.MinValue, minAllowed), minValue), Math.Min(Math.Min(int.MaxValue, maxAllowed), maxValue))
               {
                 // Convert.ToInt64 returns 0 when GetObject() yields null, and accepts any boxed
                 // integral type stored by the item.
@@ -235,8 +235,10 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
             }
 
           case DataTypes.VALUE_LIST:
-            valuevm = new ListValueViewModel(item.DisplayName, item.Description, item.Values);
-            (valuevm as ListValueViewModel).Value = item.Value;
+            valuevm = new ListValueViewModel(item.DisplayName, item.Description, item.Values)
+            {
+              Value = item.Value
+            };
             break;
 
           case DataTypes.PASSWORD:
@@ -268,13 +270,13 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
             break;
 
           case DataTypes.COLOR:
-            System.Drawing.Color acolor = (System.Drawing.Color)item.GetObject();
+            System.Drawing.Color color = (System.Drawing.Color)item.GetObject();
             // WinForms and WPF colours are separate types, so the channels are copied one by one,
             // including alpha.
-            System.Windows.Media.Color weirdColor = System.Windows.Media.Color.FromArgb(acolor.A, acolor.R, acolor.G, acolor.B);
+            System.Windows.Media.Color wpfColor = System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
             valuevm = new ColorValueViewModel(item.DisplayName, item.Description)
             {
-              Value = weirdColor
+              Value = wpfColor
             };
             break;
           case DataTypes.REGEXPRESSION:
@@ -641,19 +643,19 @@ namespace LORRIVEX.Utils.ConfigurationManager.Wpf
           min = 0;
           // Full numeric ranges of the underlying storage types. Any other type gets the full long
           // range.
-          max = 4294967295;
+          max = uint.MaxValue;
           break;
         case DataTypes.BYTE:
           min = 0;
-          max = 255;
+          max = byte.MaxValue;
           break;
         case DataTypes.WORD:
           min = 0;
-          max = 65535;
+          max = ushort.MaxValue;
           break;
         case DataTypes.INTEGER:
-          min = -2147483648;
-          max = 2147483647;
+          min = int.MinValue;
+          max = int.MaxValue;
           break;
         default:
           min = long.MinValue;
