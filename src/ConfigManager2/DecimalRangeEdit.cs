@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using DevExpress.Accessibility;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -26,24 +25,24 @@ namespace LORRIVEX.Utils.ConfigManager2
 
         void DecimalRangeValidation(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            TextEdit sdr = sender as TextEdit;
+            TextEdit textEdit = sender as TextEdit;
             bool isOutOfRange = false;
-            if (sdr != null)
+            if (textEdit != null)
             {
                 decimal value;
-                bool IsValueConverted = decimal.TryParse(sdr.Text, out value);
-                if (IsValueConverted)
+                bool isValueConverted = decimal.TryParse(textEdit.Text, out value);
+                if (isValueConverted)
                 {
                     if (value < MinValue)
                     {
                         isOutOfRange = true;
-                        sdr.ErrorText = "The value is smaller than the Minimum Value";
+                        textEdit.ErrorText = "The value is smaller than the Minimum Value";
                     }
                              
                     if (value > MaxValue && !isOutOfRange)
                     {
                         isOutOfRange = true;
-                        sdr.ErrorText = "The value is bigger than the Maximum Value";
+                        textEdit.ErrorText = "The value is bigger than the Maximum Value";
                     }
                              
                 }

@@ -1,17 +1,9 @@
-// Stand-in for the DevExpress WinForms DevExpress.Accessibility, DevExpress.LookAndFeel, DevExpress.Utils and
-// DevExpress.Utils.Drawing namespaces used by src/ConfigManager2, written from its callers. Appearance, look-and-feel
-// and format settings are plain values that keep what is written to them; the controls that honour them read them.
+// Stand-in for the DevExpress WinForms DevExpress.LookAndFeel, DevExpress.Utils and DevExpress.Utils.Drawing
+// namespaces used by src/ConfigManager2, written from its callers. Appearance, look-and-feel and format settings
+// are plain values that keep what is written to them; the controls that honour them read them.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-
-namespace DevExpress.Accessibility
-{
-    // The namespace is imported by src but none of its types is used; this keeps the import valid.
-    public class AccessibilityPlaceholder
-    {
-    }
-}
 
 namespace DevExpress.LookAndFeel
 {
