@@ -432,11 +432,11 @@ namespace LORRIVEX.Utils.ConfigManager2
             XmlNode configXmlNode = _signedXmlDocument.SelectSingleNode("/gatconfig/configuration");
 
 
-            XmlDocument indDoc = new XmlDocument();
-            indDoc.LoadXml(configXmlNode.InnerXml);
+            XmlDocument configurationDocument = new XmlDocument();
+            configurationDocument.LoadXml(configXmlNode.InnerXml);
 
             ConfigurationGroupInfo configInfo;
-            if (ConfigurationGroupInfo.TryParse(indDoc.DocumentElement, out configInfo))
+            if (ConfigurationGroupInfo.TryParse(configurationDocument.DocumentElement, out configInfo))
             {
                 RootNode = configInfo;
             }
@@ -461,13 +461,13 @@ namespace LORRIVEX.Utils.ConfigManager2
 
 
             node = _signedXmlDocument.SelectSingleNode("/gatconfig/configuration");
-            XmlDocument indDoc = new XmlDocument();
-            indDoc.XmlResolver = null;
-            indDoc.LoadXml(node.InnerXml);
+            XmlDocument configurationDocument = new XmlDocument();
+            configurationDocument.XmlResolver = null;
+            configurationDocument.LoadXml(node.InnerXml);
 
             ConfigurationGroupInfo configInfo;
 
-            if (ConfigurationGroupInfo.TryParse(indDoc.DocumentElement, out configInfo))
+            if (ConfigurationGroupInfo.TryParse(configurationDocument.DocumentElement, out configInfo))
             {
                 RootNode = configInfo;
             }
